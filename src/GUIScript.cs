@@ -829,6 +829,7 @@ public class GUIScript : MonoBehaviour
     {
         UpdateScore();
         menuDisplayTime = 0f;
+        summaryStartTime = 0f;
         scoreIsEnlarged = false;
 		UpdateScoreFontEnlargement();
         // Stops all iTween tweens on every object, including the score blend and the time pulse.
@@ -1121,9 +1122,8 @@ public class GUIScript : MonoBehaviour
     //Animates the game summary screen. The screen will transform to the final labels once it is shown completely (no skip possible)
     private void DisplayGameSummary()
     {
-        // summaryStartTime is never reset to 0 in the shown code. After the first summary, later
-        // level-over screens measure elapsed time from that first start, so their animation is
-        // already finished.
+        // ResetAll sets summaryStartTime back to 0 when a level starts, so each level-over screen
+        // measures elapsed time from its own start and animates in full.
         if (summaryStartTime == 0)
         {
             // Real time is used so the animation still runs if Time.timeScale has been set to 0.

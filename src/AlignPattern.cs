@@ -1,0 +1,9 @@
+public enum AlignPattern {
+	TopLeft,
+	TopCenter,
+	TopRight,
+	MiddleCenter,
+	BottomLeft,
+	BottomCenter,
+	BottomRight
+}

@@ -1,0 +1,6 @@
+public enum ButtonResultState {
+	Up,
+	Down,
+	Pressed,
+	Released
+}

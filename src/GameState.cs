@@ -1,0 +1,9 @@
+public enum GameState {
+	MainMenu,
+	LevelSelection,
+	StatsMenu,
+	OptionsMenu,
+	InProgress,
+	Paused,
+	GameOver
+}

@@ -1,0 +1,5 @@
+public enum HorizontalAlign {
+	Left,
+	Center,
+	Right
+}

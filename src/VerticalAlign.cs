@@ -1,0 +1,5 @@
+public enum VerticalAlign {
+	Top,
+	Middle,
+	Bottom
+}
