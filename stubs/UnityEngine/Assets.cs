@@ -15,12 +15,6 @@ namespace UnityEngine {
 	}
 
 	public class Font : Object {
-		public Font() {
-		}
-
-		public Font(string name) {
-			this.name = name;
-		}
 	}
 
 	public class Sprite : Object {
@@ -30,10 +24,6 @@ namespace UnityEngine {
 	}
 
 	public static class Resources {
-		public static Object Load(string path) {
-			return null;
-		}
-
 		public static Object Load(string path, Type systemTypeInstance) {
 			return null;
 		}

@@ -115,6 +115,5 @@ namespace UnityEngine {
 		public TextAnchor alignment;
 		public TextClipping clipping;
 		public Font font;
-		public int fontSize;
 	}
 }

@@ -31,11 +31,9 @@ namespace UnityEngine {
 
 		public static void Frame() {
 			// The clocks run in double so that whole seconds come out whole.
-			Time.frameCount++;
 			realClock += 1.0 / 60.0;
 			clock += Time.timeScale / 60.0;
 			Time.realtimeSinceStartup = (float)realClock;
-			Time.unscaledDeltaTime = FrameTime;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time = (float)clock;
 
@@ -77,9 +75,8 @@ namespace UnityEngine {
 			destroys.Clear();
 			overlaps.Clear();
 			clock = realClock = 0;
-			Time.time = Time.deltaTime = Time.realtimeSinceStartup = Time.unscaledDeltaTime = 0f;
+			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f;
 			Time.timeScale = 1f;
-			Time.frameCount = 0;
 			Input.Reset();
 			GUI.BeginPass();
 			Screen.width = 2048;
@@ -122,10 +119,8 @@ namespace UnityEngine {
 				}
 				foreach (Component c in go.components) {
 					Rigidbody body = c as Rigidbody;
-					if (body != null && !body.isKinematic) {
-						if (body.useGravity) {
-							body.velocity += Physics.gravity * dt;
-						}
+					if (body != null) {
+						body.velocity += Physics.gravity * dt;
 						body.transform.position += body.velocity * dt;
 					}
 				}

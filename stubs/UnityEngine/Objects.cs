@@ -53,25 +53,9 @@ namespace UnityEngine {
 			return name;
 		}
 
-		public static Object Instantiate(Object original) {
-			Component component = original as Component;
-			GameObject go = component != null ? component.gameObject : original as GameObject;
-			if (go == null) {
-				// A plain asset: a shallow copy is all there is to it.
-				Object copy = (Object)original.MemberwiseClone();
-				copy.id = ++lastId;
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
-			return Instantiate(original, go.transform.position, go.transform.rotation);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			Component component = original as Component;
-			GameObject go = component != null ? component.gameObject : original as GameObject;
-			if (go == null) {
-				return Instantiate(original);
-			}
+			GameObject go = component != null ? component.gameObject : (GameObject)original;
 			Dictionary<object, Object> copies = new Dictionary<object, Object>(ReferenceEqualityComparer.Instance);
 			GameObject root = CopyTree(go, null, copies);
 			root.name = go.name + "(Clone)";
@@ -158,10 +142,6 @@ namespace UnityEngine {
 			get { return tr; }
 		}
 
-		public bool activeSelf {
-			get { return active; }
-		}
-
 		public bool activeInHierarchy {
 			get { return active && (tr.parentT == null || tr.parentT.gameObject.activeInHierarchy); }
 		}
@@ -192,15 +172,6 @@ namespace UnityEngine {
 				}
 			}
 			return default(T);
-		}
-
-		public Component GetComponent(Type type) {
-			foreach (Component c in components) {
-				if (type.IsInstanceOfType(c)) {
-					return c;
-				}
-			}
-			return null;
 		}
 
 		public Component GetComponent(string type) {
@@ -271,10 +242,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() {
 			return go.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type) {
-			return go.GetComponent(type);
 		}
 
 		public Component GetComponent(string type) {

@@ -3,8 +3,6 @@ namespace UnityEngine {
 	public class Rigidbody : Component {
 		public float mass = 1f;
 		public Vector3 velocity;
-		public bool useGravity = true;
-		public bool isKinematic;
 
 		// The force acts over one physics step of 0.02 s.
 		public void AddForce(Vector3 force) {
@@ -18,10 +16,9 @@ namespace UnityEngine {
 	// An axis-aligned box around the object's world position; rotation and scale are not modelled.
 	public class BoxCollider : Collider {
 		public Vector3 size = Vector3.one;
-		public Vector3 center = Vector3.zero;
 
 		internal bool Overlaps(BoxCollider other) {
-			Vector3 d = transform.position + center - other.transform.position - other.center;
+			Vector3 d = transform.position - other.transform.position;
 			Vector3 reach = (size + other.size) * 0.5f;
 			return Mathf.Abs(d.x) <= reach.x && Mathf.Abs(d.y) <= reach.y && Mathf.Abs(d.z) <= reach.z;
 		}
@@ -36,10 +33,6 @@ namespace UnityEngine {
 
 		public GameObject gameObject {
 			get { return other; }
-		}
-
-		public Transform transform {
-			get { return other.transform; }
 		}
 	}
 

@@ -7,8 +7,6 @@ namespace UnityEngine {
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
 		public static float realtimeSinceStartup { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
 	public static class Screen {
@@ -16,7 +14,7 @@ namespace UnityEngine {
 		public static int height { get; set; } = 1536;
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+	public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
 
 	public static class Application {
 		public static RuntimePlatform platform {
@@ -33,7 +31,6 @@ namespace UnityEngine {
 	public struct Touch {
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	public static class Input {
@@ -58,10 +55,6 @@ namespace UnityEngine {
 
 		public static Touch[] touches {
 			get { return new Touch[0]; }
-		}
-
-		public static int touchCount {
-			get { return 0; }
 		}
 
 		public static void SetMouse(float x, float y, bool buttonDown) {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: integer preferences kept in a text file of key=value lines, and the log.
+// Stand-in for the Unity engine: integer preferences kept in a text file of key=value lines.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -35,10 +35,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public static int GetInt(string key) {
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue) {
 			int value;
 			return Values.TryGetValue(key, out value) ? value : defaultValue;
@@ -53,12 +49,6 @@ namespace UnityEngine {
 			return Values.ContainsKey(key);
 		}
 
-		public static void DeleteKey(string key) {
-			if (Values.Remove(key)) {
-				Save();
-			}
-		}
-
 		public static void DeleteAll() {
 			Values.Clear();
 			Save();
@@ -70,12 +60,6 @@ namespace UnityEngine {
 				lines.Add(pair.Key + "=" + pair.Value.ToString(CultureInfo.InvariantCulture));
 			}
 			File.WriteAllLines(file, lines);
-		}
-	}
-
-	public static class Debug {
-		public static void Log(object message) {
-			Host.Tell(message == null ? "Null" : message.ToString());
 		}
 	}
 }

@@ -60,18 +60,6 @@ namespace UnityEngine {
 			set { localRot = Quaternion.Euler(value); }
 		}
 
-		public Vector3 forward {
-			get { return rotation * Vector3.forward; }
-		}
-
-		public int childCount {
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index) {
-			return children[index];
-		}
-
 		public void RotateAround(Vector3 point, Vector3 axis, float angle) {
 			Quaternion turn = Quaternion.AngleAxis(angle, axis);
 			position = point + turn * (position - point);

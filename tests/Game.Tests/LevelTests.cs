@@ -95,4 +95,32 @@ public class LevelTests : SceneTest {
 		int total = int.Parse(Labels()[4]);
 		Assert.True(total < scene.levelLogic.GetStatistics().GetTotalScore());
 	}
+	
+	[Fact]
+	public void ResultRulesForMedalBonusAndHighscore() {
+		CannonLevel level = scene.levelLogic.levels[0];
+		level.scoringRequirements = new int[] { 100, 150, 200 };
+		GameStatistics statistics = new GameStatistics();
+		int[][] runs = {
+			// hits of 50 points, misses, then the bonus, the medal and 1 for a new highscore
+			new int[] { 2, 2, 50, 2, 1 },
+			new int[] { 3, 0, 150, 3, 1 },
+			new int[] { 1, 0, 50, 1, 0 },
+			new int[] { 3, 0, 150, 3, 0 },
+			new int[] { 0, 0, 0, 0, 0 }
+		};
+		foreach (int[] run in runs) {
+			statistics.LevelStarted();
+			for (int i = 0; i < run[0] + run[1]; i++) {
+				statistics.ShotMade();
+			}
+			for (int i = 0; i < run[0]; i++) {
+				statistics.TargetHit(new CannonShot(TargetType.ALL_TYPES[0], 5, 50));
+			}
+			statistics.LevelOver(1, level);
+			Assert.Equal(new int[] { run[2], run[3], run[4] }, new int[] { statistics.GetAccuracyBonus(), statistics.GetMedal(), statistics.IsHighscore() ? 1 : 0 });
+		}
+		Assert.Equal(300, statistics.GetLevelHighscore(1));
+		Assert.Equal(3, statistics.GetLevelMedal(1));
+	}
 }
