@@ -112,7 +112,7 @@ namespace UnityEngine {
 
 		// Moves the bodies, then reports boxes that have just begun to touch.
 		static void Step(float dt) {
-			List<GameObject> boxes = new List<GameObject>();
+			List<BoxCollider> boxes = new List<BoxCollider>();
 			foreach (GameObject go in scene) {
 				if (!go.activeInHierarchy) {
 					continue;
@@ -124,19 +124,20 @@ namespace UnityEngine {
 						body.transform.position += body.velocity * dt;
 					}
 				}
-				if (go.GetComponent<BoxCollider>() != null) {
-					boxes.Add(go);
+				BoxCollider box = go.GetComponent<BoxCollider>();
+				if (box != null) {
+					boxes.Add(box);
 				}
 			}
 			HashSet<long> now = new HashSet<long>();
 			List<GameObject> hits = new List<GameObject>();
 			for (int i = 0; i < boxes.Count; i++) {
 				for (int j = i + 1; j < boxes.Count; j++) {
-					GameObject a = boxes[i], b = boxes[j];
+					GameObject a = boxes[i].go, b = boxes[j].go;
 					if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) {
 						continue;
 					}
-					if (a.GetComponent<BoxCollider>().Overlaps(b.GetComponent<BoxCollider>())) {
+					if (boxes[i].Overlaps(boxes[j])) {
 						long key = ((long)a.id << 32) | (uint)b.id;
 						now.Add(key);
 						if (!overlaps.Contains(key)) {
@@ -148,18 +149,8 @@ namespace UnityEngine {
 			}
 			overlaps = now;
 			for (int i = 0; i < hits.Count; i += 2) {
-				Collide(hits[i], hits[i + 1]);
-				Collide(hits[i + 1], hits[i]);
-			}
-		}
-
-		static void Collide(GameObject go, GameObject other) {
-			Collision collision = new Collision(other);
-			foreach (Component c in go.components.ToArray()) {
-				MonoBehaviour b = c as MonoBehaviour;
-				if (b != null) {
-					Call(b, "OnCollisionEnter", collision);
-				}
+				hits[i].SendMessage("OnCollisionEnter", new Collision(hits[i + 1]));
+				hits[i + 1].SendMessage("OnCollisionEnter", new Collision(hits[i]));
 			}
 		}
 

@@ -60,7 +60,6 @@ namespace UnityEngine {
 			this.x = x;
 			this.y = y;
 		}
-
 	}
 
 	public struct Quaternion {
