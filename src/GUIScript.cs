@@ -889,8 +889,7 @@ public class GUIScript : MonoBehaviour
         else
         {
             // Re-arms the pulse for the next time the threshold is reached. The tween started
-            // earlier is not stopped here, so it keeps updating pulseAlpha until iTween.Stop in
-            // ResetAll.
+            // earlier is not stopped here; iTween.Stop in ResetAll or on leaving for the menu does.
             pulseAlpha = -1;
         }
     }
@@ -938,6 +937,7 @@ public class GUIScript : MonoBehaviour
             levelLogic.State = GameState.MainMenu;
             // Restores normal time in case the level was paused by scaling time.
             Time.timeScale = 1.0f;
+            iTween.Stop();
         }
     }
 
@@ -1388,6 +1388,7 @@ public class GUIScript : MonoBehaviour
 		    menuDisplayTime = 0f;
 		levelLogic.State = GameState.MainMenu;
 		Time.timeScale = 1.0f;
+		iTween.Stop();
 	}
 
 	private void ToMenuCallback()

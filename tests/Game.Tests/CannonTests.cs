@@ -108,6 +108,14 @@ public class CannonTests : SceneTest {
 		Assert.InRange(alphas.Min(), 0, 0.2f);
 		Assert.InRange(alphas.Max(), 0.8f, 1);
 		Assert.Contains("sound beep volume 1.00", Host.Reports);
+		// Leaving the summary for the main menu stops the pulse and its beep.
+		Host.Run(18);
+		Assert.Equal(GameState.GameOver, State);
+		Program.Click(927, 1266);
+		Assert.Equal(GameState.MainMenu, State);
+		Host.Reports.Clear();
+		Host.Run(3);
+		Assert.DoesNotContain("sound beep volume 1.00", Host.Reports);
 	}
 	
 	private static bool IsTimePulse(GUIDraw draw) {
