@@ -933,11 +933,7 @@ public class GUIScript : MonoBehaviour
 
         if (toMenuButton.DrawButton().Released)
         {
-            menuDisplayTime = 0f;
-            levelLogic.State = GameState.MainMenu;
-            // Restores normal time in case the level was paused by scaling time.
-            Time.timeScale = 1.0f;
-            iTween.Stop();
+            ToMenuCallback(true);
         }
     }
 
