@@ -553,8 +553,8 @@ public class GUIScript : MonoBehaviour
         pauseButton.Align = new GraphicAlign(AlignPattern.TopRight, -buttonOffsetX, buttonOffsetX);
         pauseButton.AllowVariations();
         textures = new Dictionary<string, UITexture>();
-        textures.Add("normal", new UIAtlasTexture(controlsAtlas, 1120/2, 0, 560 / 2, 560 / 2));
-        textures.Add("on", new UIAtlasTexture(controlsAtlas, 1120/2, 280, 560 / 2, 560 / 2));
+        textures.Add("normal", new UIAtlasTexture(controlsAtlas, 2240/2, 0, 560 / 2, 560 / 2));
+        textures.Add("on", new UIAtlasTexture(controlsAtlas, 2240/2, 280, 560 / 2, 560 / 2));
         fireButton = new UIGraphic(textures);
         fireButton.Align = new GraphicAlign(AlignPattern.BottomRight, -27, -341);
         // The fire button keeps its Down state while held, so firing can charge and then report
@@ -875,11 +875,12 @@ public class GUIScript : MonoBehaviour
         ingameStatisticsHolder.DrawTexture();
         if (remainingTime <= timeRunningLowThreshold)
         {
-            // A negative pulseAlpha marks that no pulse tween is running. Once the first callback
-            // sets it to 0..1, the ping-pong tween is not started again on later frames.
+            // A negative pulseAlpha marks that no pulse tween is running. It is set to 0 as the
+            // tween starts, so later GUI passes do not start the ping-pong tween again.
             if (pulseAlpha < 0)
             {
                 iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 0.5f, "onupdate", "SetPulseAlpha", "easeType", "easeInOutQuad", "loopType", "pingPong", "oncomplete", "PulseCycleComplete"));
+                pulseAlpha = 0;
             }
             Color oldColor = GUI.color;
             GUI.color = new Color(1, 1, 1, pulseAlpha);
@@ -916,10 +917,9 @@ public class GUIScript : MonoBehaviour
         pauseButton.Variation = 1;
         if (pauseButton.DrawButton("on").Pressed)
         {
-            // This press is ignored on release, so the resume tap does not also register on the
-            // in-game pause button drawn next frame.
-            pauseButton.SkipNextRelease();
-            levelLogic.State = GameState.InProgress;
+            // Resumes as the UI resume object does. The press is ignored on release, so the resume
+            // tap does not also register on the in-game pause button drawn next frame.
+            PudeGame(1);
         }
         // The pause menu places the shared replay and to-menu graphics itself, because the summary
         // and other screens reposition the same instances.
@@ -1030,10 +1030,8 @@ public class GUIScript : MonoBehaviour
         int maxLevels = levelLogic.LevelCount;
 
         // Centers the 5x3 grid in intended-resolution units. For example, 0.5*(2048-1950+75) = 86.
-        // The vertical formula also uses the horizontal spacing of 390, not the row spacing of
-        // 400.
         int offsetX = (int)(0.5f * (_intendedScreenWidth - (screenOffsetX * horizontalLevelCount) + 75));
-        int offsetY = (int)(0.5f * (_intendedScreenHeight - (screenOffsetX * verticalLevelCount) + 50));
+        int offsetY = (int)(0.5f * (_intendedScreenHeight - (screenOffsetY * verticalLevelCount) + 50));
 
         GameStatistics statistics = levelLogic.GetStatistics();
         // Only the level after the last completed one is unlocked, and never more than LevelCount.
@@ -1410,11 +1408,10 @@ public class GUIScript : MonoBehaviour
         int minSize = MIN_STATIC_FONT_SIZE;
         int maxSize = MAX_STATIC_FONT_SIZE;
         int stepSize = STATIC_FONT_SIZE_STEP;
-        // (fontSize - minSize) / stepSize is integer division, so the size is floored to the step
-        // grid before RoundToInt sees it. With sizes 10/300/10, a request of 137 gives stepTimes
-        // 12 and loads "<font>-130". A request below 10 clamps to 10, and one above 300 clamps to
-        // 300.
-        int stepTimes = Mathf.RoundToInt((fontSize - minSize) / stepSize);
+        // The size is rounded up to the step grid. With sizes 10/300/10, a request of 137 gives
+        // stepTimes 13 and loads "<font>-140". A request below 10 clamps to 10, and one above 300
+        // clamps to 300.
+        int stepTimes = Mathf.CeilToInt((fontSize - minSize) / (float)stepSize);
         // The clamp keeps the suffix between 10 and 300, so the asset name always ends in a
         // multiple of ten.
         fontSize = Mathf.Clamp(minSize + (stepTimes * stepSize), minSize, maxSize);

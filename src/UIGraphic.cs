@@ -337,9 +337,9 @@ public class UIGraphic {
 
 			if (IsButton ()) {
 				foreach (Touch t in Input.touches) {
-					// Touch y starts at the bottom; it is flipped against the bounding height,
-					// which matches the screen only when the bounding rect is the screen.
-					Vector2 pos = new Vector2 (t.position.x, _boundingRect.height-t.position.y);
+					// Touch y starts at the bottom of the screen; it is flipped against the screen
+					// height, as positionOnScreen already holds the bounding rect's offset.
+					Vector2 pos = new Vector2 (t.position.x, Screen.height-t.position.y);
 					if (positionOnScreen.Contains (pos)) {
 						switch (t.phase) {
 						case TouchPhase.Began://press
@@ -363,7 +363,7 @@ public class UIGraphic {
 				// Touch platforms return Up here when no touch hits; only other platforms fall
 				// back to the mouse.
 				if(Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer) {
-					Vector2 position_usual = new Vector2(Input.mousePosition.x, _boundingRect.height-Input.mousePosition.y);
+					Vector2 position_usual = new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y);
 					
 					bool isMousePressed = Input.GetMouseButton(0) == touch;
 		

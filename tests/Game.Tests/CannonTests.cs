@@ -20,6 +20,8 @@ public class CannonTests : SceneTest {
 	public void ButtonsAndKeysAimTheCannonAndCamera() {
 		scene.levelLogic.targetCount = 0;
 		StartLevelFromGrid(1);
+		// The fire button has its own graphic, not the fast-left one's.
+		Assert.NotEqual(GUI.draws.Last(d => d.rect.Contains(new Vector2(150, MOVE_Y))).texCoords.x, GUI.draws.Last(d => d.rect.Contains(new Vector2(FIRE_X, FIRE_Y))).texCoords.x);
 		Program.Hold(RIGHT_FAST_X, MOVE_Y, 1);
 		float fast = Cannon.eulerAngles.y;
 		Assert.InRange(fast, 29, 32);

@@ -16,6 +16,16 @@ public class LevelTests : SceneTest {
 	}
 	
 	[Fact]
+	public void GridOnATallerScreenStartsTheLevelUnderThePointer() {
+		// The grid sits in the menu background, 256 pixels down on a 2048x2048 screen.
+		UnityEngine.Screen.height = 2048;
+		Host.Run(2.5f);
+		Program.Click(START_X, START_Y + 256);
+		Program.Click(253, 353 + 256);
+		Assert.Equal(GameState.InProgress, State);
+	}
+	
+	[Fact]
 	public void HitTargetScoresItsDistanceAndStandsANewOne() {
 		StartLevelFromGrid(1);
 		GameObject target = HitTargetInFront();

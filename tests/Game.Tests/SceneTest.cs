@@ -52,7 +52,7 @@ public abstract class SceneTest : IDisposable {
 	protected void StartLevelFromGrid(int id) {
 		Host.Run(2.5f);
 		Program.Click(START_X, START_Y);
-		Program.Click(86 + 390 * ((id - 1) % 5) + 167, 208 + 400 * ((id - 1) / 5) + 160);
+		Program.Click(86 + 390 * ((id - 1) % 5) + 167, 193 + 400 * ((id - 1) / 5) + 160);
 	}
 	
 	protected static GameObject[] Targets() {
