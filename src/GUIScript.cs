@@ -263,7 +263,7 @@ public class GUIScript : MonoBehaviour
         float scrollableScreenHolderScale = secondaryMenusBackground.TextureScale;
         int levelNumberFontSize = (int)(levelMenuNumberFontSize * scrollableScreenHolderScale);
         int levelNumberInactiveFontSize = (int)(levelMenuNumberInactiveFontSize * scrollableScreenHolderScale);
-        int levelBestFontSizeSize = (int)(levelMenuBestScoreFontSize * scrollableScreenHolderScale);
+        int levelBestFontSize = (int)(levelMenuBestScoreFontSize * scrollableScreenHolderScale);
         int menuLabelsFontSize = (int)(this.menuLabelsFontSize * screenScale);
         string fontDisplayName = null;
         debug = "Resolution: " + Screen.width + "x" + Screen.height;
@@ -282,7 +282,7 @@ public class GUIScript : MonoBehaviour
         levelNumberInactiveStyle.font = ChooseFont(levelMenuNumberFont, levelNumberInactiveFontSize, ref fontDisplayName);
         debug += "\nClosed level number font: " + fontDisplayName;
 
-        levelBestStyle.font = ChooseFont(levelMenuBestScoreFont, levelBestFontSizeSize, ref fontDisplayName);
+        levelBestStyle.font = ChooseFont(levelMenuBestScoreFont, levelBestFontSize, ref fontDisplayName);
         debug += "\nBest level score font: " + fontDisplayName;
 
         scoreFont = ChooseFont(ingameStatisticsFont, scoreFontSize, ref fontDisplayName);
@@ -550,7 +550,7 @@ public class GUIScript : MonoBehaviour
         textures.Add("normal", new UIAtlasTexture(controlsAtlas, 656/2, 1056, 360/2, 360/2));
         textures.Add("on", new UIAtlasTexture(controlsAtlas, 656/2, 1246, 360/2, 360/2));
         pauseButton = new UIGraphic(textures);
-        pauseButton.Align = new GraphicAlign(AlignPattern.TopRight, -buttonOffsetX, buttonOffsetX);
+        pauseButton.Align = new GraphicAlign(AlignPattern.TopRight, -buttonOffsetX, buttonOffsetY);
         pauseButton.AllowVariations();
         textures = new Dictionary<string, UITexture>();
         textures.Add("normal", new UIAtlasTexture(controlsAtlas, 2240/2, 0, 560 / 2, 560 / 2));
@@ -701,9 +701,9 @@ public class GUIScript : MonoBehaviour
 	public GameObject Puse;
 	public GameObject Resum;
 
-	public void PudeGame (int xx)
+	public void PudeGame (int action)
 	{
-		if (xx == 0)
+		if (action == 0)
 		{
 			// Both branches skip the next release so the same touch that toggled the pause is not
 			// handled again by the pause button.
@@ -1305,23 +1305,22 @@ public class GUIScript : MonoBehaviour
 
         //Animates the movement of the main menu widgets
 		float menuDuration = 0.8f;
-		float normalizedTimeStart = menuDisplayTime / menuDuration;
-		float normalizedTimeMid = (menuDisplayTime - 0.3f) / menuDuration;
-		float normalizedTimeEnd = (menuDisplayTime - 1.2f) / 1.2f;
+		float normalizedTimeStats = menuDisplayTime / menuDuration;
+		float normalizedTimeOptions = (menuDisplayTime - 0.3f) / menuDuration;
+		float normalizedTimeStart = (menuDisplayTime - 1.2f) / 1.2f;
 
-		// The names are crossed: the Start button uses the latest window (starting at 1.2 s,
-		// lasting 1.2 s), Stats the earliest (starting at 0 s, lasting 0.8 s), and Options starts
-		// at 0.3 s. Swapping these changes the order the buttons fly in.
-		float clampedTimeStart = Mathf.Clamp(normalizedTimeEnd, 0, 1);
-		float clampedTimeMid = Mathf.Clamp(normalizedTimeStart, 0, 1);
-		float clampedTimeEnd = Mathf.Clamp(normalizedTimeMid, 0, 1);
+		// The Start button flies in last (starting at 1.2 s, lasting 1.2 s), Stats first (starting
+		// at 0 s, lasting 0.8 s), and Options starts at 0.3 s.
+		float clampedTimeStart = Mathf.Clamp(normalizedTimeStart, 0, 1);
+		float clampedTimeStats = Mathf.Clamp(normalizedTimeStats, 0, 1);
+		float clampedTimeOptions = Mathf.Clamp(normalizedTimeOptions, 0, 1);
 
 		Func<float, float, float, float> animationEasing = Easing.easeOutElastic;
 		// The target offset is corrected by the aspect ratio, so the start button lands at the
 		// same relative height when the vertical and horizontal scales differ.
 		int startOffset = (int)animationEasing(-620, 457 / screenScale * screenScaleVertical, clampedTimeStart);
-		int midOffset = (int)animationEasing(1930, 80, clampedTimeMid);
-		int endOffset = (int)animationEasing(-1930, -80, clampedTimeEnd);
+		int statsOffset = (int)animationEasing(1930, 80, clampedTimeStats);
+		int optionsOffset = (int)animationEasing(-1930, -80, clampedTimeOptions);
 
 		// On a 4:3 screen this is 1. Wider screens make it larger, which pulls the bottom buttons'
 		// vertical offset closer.
@@ -1329,10 +1328,10 @@ public class GUIScript : MonoBehaviour
 
 		menuStartButton.Align.OffsetY = startOffset;
 
-		menuStatsButton.Align.OffsetX = midOffset;
+		menuStatsButton.Align.OffsetX = statsOffset;
 		menuStatsButton.Align.OffsetY = -118f / heightFactorFix;
 
-		menuOptionsButton.Align.OffsetX = endOffset;
+		menuOptionsButton.Align.OffsetX = optionsOffset;
 		menuOptionsButton.Align.OffsetY = -100f / heightFactorFix;
 
 		if (menuStartButton.DrawButton().Released)
