@@ -37,8 +37,7 @@ public class CannonLevel : MonoBehaviour {
 		float objectProbability = UnityEngine.Random.value * this.probabilitiesSum;
 		float probabilitySum = 0;
 		for (int i = 0; i < this.probalilitiesArray.Length; i++) {
-			float iProbability = this.probalilitiesArray[i];
-			probabilitySum += iProbability;
+			probabilitySum += this.probalilitiesArray[i];
 			if (objectProbability < probabilitySum) {
 				return TargetType.GetTypeByIndex(i);
 			}

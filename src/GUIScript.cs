@@ -185,7 +185,7 @@ public class GUIScript : MonoBehaviour
     public static int STATIC_FONT_SIZE_STEP = 10;
 
     //Property to access the score point location on the device's display
-    public UnityEngine.Vector2 ScorePoint
+    public Vector2 ScorePoint
     {
         get
         {
@@ -307,8 +307,8 @@ public class GUIScript : MonoBehaviour
     {
         // Scale is screen size over the 2048x1536 design size. For example, 1024 wide gives 0.5
         // horizontal.
-        screenScale = (float)(0f + Screen.width) / _intendedScreenWidth;
-        screenScaleVertical = (float)(0f + Screen.height) / _intendedScreenHeight;
+        screenScale = Screen.width / _intendedScreenWidth;
+        screenScaleVertical = Screen.height / _intendedScreenHeight;
         FontAdjustments();
         // The horizontal limit is recomputed on each resize, leaving 200 intended pixels of margin
         // scaled to the screen.
@@ -871,7 +871,7 @@ public class GUIScript : MonoBehaviour
     {
         int remainingTime = levelLogic.GetRemainingTime();
         ingameStatisticsHolder.SetText("score", displayScore.ToString());
-        ingameStatisticsHolder.SetText("time", GetTimeString(remainingTime).ToString());
+        ingameStatisticsHolder.SetText("time", GetTimeString(remainingTime));
         ingameStatisticsHolder.DrawTexture();
         if (remainingTime <= timeRunningLowThreshold)
         {
@@ -1072,7 +1072,7 @@ public class GUIScript : MonoBehaviour
                 
 
                 //Make preview slightly less visible than playable levels
-                if (id == ((maxLevels + 1)))
+                if (id == maxLevels + 1)
                 {
                     GUI.color = new Color(1, 1, 1, 0.4f);
                 }
@@ -1162,8 +1162,7 @@ public class GUIScript : MonoBehaviour
             animationStepProgress = (currentTime - completeTime) / duration;
             // Mathf.Lerp clamps t to 0..1, so once the step has ended the label rests on the exact
             // final value.
-            int tmp = (int)(Mathf.Lerp(0, resultScore, animationStepProgress));
-            resultScoreDisplay = tmp.ToString();
+            resultScoreDisplay = ((int)Mathf.Lerp(0, resultScore, animationStepProgress)).ToString();
         }
         if (resultScore > 0)
         {
@@ -1177,8 +1176,7 @@ public class GUIScript : MonoBehaviour
         {
             duration = summaryScoreDuration;
             animationStepProgress = (currentTime - completeTime) / duration;
-            int tmp = (int)Mathf.Lerp(0, accuracyBonus, animationStepProgress);
-            accuracyBonusDisplay = tmp.ToString();
+            accuracyBonusDisplay = ((int)Mathf.Lerp(0, accuracyBonus, animationStepProgress)).ToString();
         }
         if (accuracyBonus > 0)
         {
@@ -1190,8 +1188,7 @@ public class GUIScript : MonoBehaviour
         {
             duration = accuracyBonusDuration;
             animationStepProgress = (currentTime - completeTime) / duration;
-            int tmp = (int)Mathf.Lerp(0, totalScore, animationStepProgress);
-            totalScoreDisplay = tmp.ToString();
+            totalScoreDisplay = ((int)Mathf.Lerp(0, totalScore, animationStepProgress)).ToString();
         }
         if (totalScore > 0)
         {
@@ -1212,7 +1209,7 @@ public class GUIScript : MonoBehaviour
         {
             duration = highScoregraphicDuration;
             animationStepProgress = (currentTime - completeTime) / duration;
-            float offsetToMove = Easing.easeOutElastic(-1700, (968), animationStepProgress);
+            float offsetToMove = Easing.easeOutElastic(-1700, 968, animationStepProgress);
             highscoreGraphic.Align.OffsetX = gameSummaryHolder.PositionOnScreen.x / scale + offsetToMove;
             highscoreGraphic.Align.OffsetY = gameSummaryHolder.PositionOnScreen.y / scale + 320;
             highscoreGraphic.DrawTexture();

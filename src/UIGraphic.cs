@@ -221,8 +221,8 @@ public class UIGraphic {
 		// Scale is width-limited against the design width, but height is checked against design
 		// width / minAspectRatio (2048/1.6 = 1280), not the intended 1536 height. Example:
 		// 1920x1080 gives min(0.9375, 0.84375) = 0.84375.
-		screenScale = (0f + _boundingRect.width) / _intendedScreenWidth;
-		screenScale = Mathf.Min(screenScale, (0f + _boundingRect.height) / (_intendedScreenWidth / minAspectRatio));
+		screenScale = _boundingRect.width / _intendedScreenWidth;
+		screenScale = Mathf.Min(screenScale, _boundingRect.height / (_intendedScreenWidth / minAspectRatio));
 	}
 
 	protected void RecalculatePosition (UITexture texture) {
@@ -230,7 +230,7 @@ public class UIGraphic {
 
 		// Vertical scale against the intended 1536 height, used only for constraint sizes and the
 		// zero-size constraint rule.
-		float y_scale = (0f + _boundingRect.height) / _intendedScreenHeight;
+		float y_scale = _boundingRect.height / _intendedScreenHeight;
 
 		float w = texture.Width * screenScale;
 		float h = texture.Height * screenScale;
@@ -292,7 +292,6 @@ public class UIGraphic {
 	}
 	
 	protected ButtonResultState Render (string state) {
-		bool touch = true;
 		if (_states.ContainsKey (state)) {
 			UITexture texture = _states[state];
 			RecalculatePosition(texture);
@@ -365,7 +364,7 @@ public class UIGraphic {
 				if(Application.platform != RuntimePlatform.Android && Application.platform != RuntimePlatform.IPhonePlayer) {
 					Vector2 position_usual = new Vector2(Input.mousePosition.x, Screen.height-Input.mousePosition.y);
 					
-					bool isMousePressed = Input.GetMouseButton(0) == touch;
+					bool isMousePressed = Input.GetMouseButton(0);
 		
 					bool isInRect = positionOnScreen.Contains(position_usual);
 					
